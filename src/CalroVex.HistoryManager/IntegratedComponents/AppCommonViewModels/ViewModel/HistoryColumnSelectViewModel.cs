@@ -5,12 +5,10 @@ using Prism.Interactivity.InteractionRequest;
 using Prism.Mvvm;
 using Prism.Services;
 using Prism.Services.Dialogs;
-using Prism.Events;
 using CalroVex.PrismUtility;
 using CalroVex.MercuryCommonApplicationService;
 using CalroVex.MercuryCommonHistoryService;
 using CalroVex.MercuryCommonNotificationService;
-using CalroVex.MercuryCommonApplicationModel;
 using CalroVex.CommonComponents.ResultsHandler;
 using CalroVex.InstrumentSupport;
 
