@@ -190,7 +190,7 @@ namespace CalroVex.AppCommonViewModels.ViewModel
 
         public string SettingsFile
         {
-            get { return Path.Combine( Path.Combine( SettingsFolder, SettingsSuffix + "_History.setting" ) ); }
+            get { return Path.Combine( SettingsFolder, SettingsSuffix + "_History.setting" ); }
         }
 
         public string SettingsFolder
