@@ -338,7 +338,7 @@ namespace CalroVex.AppCommonViewModels.ViewModel
             // Open up the results doc and read the metadata
             var doc = new ResultsDocHeaderOnly();
 
-            if( doc == null || doc.ReadFile( record.ItemPath ) == false )
+            if( doc.ReadFile( record.ItemPath ) == false )
             {
                 return;
             }
