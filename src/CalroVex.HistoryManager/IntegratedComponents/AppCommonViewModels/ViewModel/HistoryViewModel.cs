@@ -143,7 +143,6 @@ namespace CalroVex.AppCommonViewModels.ViewModel
 
             protected set
             {
-                ;
             }
         }
 
